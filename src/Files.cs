@@ -41,7 +41,13 @@ namespace ketsux
         /// </summary>
         public static void Load()
         {
-
+            // Each stored entry is "count,path"; the path comes last so commas in it survive.
+            Instance._files.Clear();
+            foreach (var s in Registries.GetFiles())
+            {
+                string[] args = s.Split(new char[] { ',' }, 2);
+                if (args.Length == 2) Instance._files[args[1]] = int.Parse(args[0]);
+            }
         }
 
         /// <summary>
@@ -49,7 +55,7 @@ namespace ketsux
         /// </summary>
         public static void Save()
         {
-
+            Registries.PutFiles(Instance._files.Select(x => x.Value + "," + x.Key).ToArray());
         }
 
         /// <summary>

@@ -16,10 +16,12 @@ namespace ketsux
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Files.Load();
             new MainForm().Show();
             // Run has no main form here, so closing the first window does not end the loop; it
             // ends only when Application.Exit or ExitThread is called.
             Application.Run();
+            Files.Save();
         }
     }
 }

@@ -107,6 +107,29 @@ namespace ketsux
         }
 
         /// <summary>
+        /// ファイルを開いた回数の一覧を取得
+        /// </summary>
+        public static string[] GetFiles()
+        {
+            using (Microsoft.Win32.RegistryKey key = GetSubKey())
+            {
+                // A missing value gives no entries.
+                return key.GetValue("files") as string[] ?? new string[0];
+            }
+        }
+
+        /// <summary>
+        /// ファイルを開いた回数の一覧を登録
+        /// </summary>
+        public static void PutFiles(string[] files)
+        {
+            using (Microsoft.Win32.RegistryKey key = GetSubKey())
+            {
+                key.SetValue("files", files);
+            }
+        }
+
+        /// <summary>
         /// Each call opens a new key handle; callers dispose it with using.
         /// </summary>
         static Microsoft.Win32.RegistryKey GetSubKey()
